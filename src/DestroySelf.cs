@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Removes the object after a set time or on hitting ground or the player.
+/// </summary>
+public class DestroySelf : MonoBehaviour
+{   //variables
+    public float destroyTimer = 2f;
+    public bool destroyOnGround = true;
+
+    void Awake()
+    {  
+        Destroy(gameObject, destroyTimer);
+    }
+    
+    void OnTriggerEnter(Collider other)
+    {
+        // && binds tighter than ||, so ground always destroys and only the player hit depends on
+        // destroyOnGround.
+        if(other.CompareTag("Ground") || other.tag == "Player" && destroyOnGround == true)
+        {
+            Destroy(gameObject);
+        }
+    }
+}
