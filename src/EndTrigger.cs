@@ -41,8 +41,7 @@ public class EndTrigger : MonoBehaviour
             // Rounded to whole seconds, e.g. 83.6 shows as 84.
             timeUI.text = "TIME: " + Mathf.Round(timer) + " SECONDS";
             secretsUI.text = "SECRETS: " + secrets + "/" + maxSecrets;
-            // Expects a PlayerMovement on this trigger object too.
-            GetComponent<PlayerMovement>().speed = 0;
+            player.speed = 0;
             Invoke("next", 3f);
         }
     }

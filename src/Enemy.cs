@@ -10,7 +10,7 @@ public class Enemy : MonoBehaviour
     public GameObject ps;
     public GameObject deathPoint;
     public GameObject SpawnEffect;
-    private Animator animator;
+    public Animator animator;
     PlayerMovement player;
     public bool infinite;
     public float scaleAmount = 1f;
@@ -47,7 +47,6 @@ public class Enemy : MonoBehaviour
             // Infinite mode gives a flat 50 xp plus the score value set by the shop.
             player.xp = player.xp + 50f;
             player.score = player.score + scoreAmount;//increase player's score
-            // Uses the animator field, which is only set from outside.
             animator.Play("scoreIncreaseAnim");//show that in the UI
         }
         // Changes the death effect prefab's scale, which persists for later spawns from it.

@@ -22,7 +22,16 @@ public class GameManager : MonoBehaviour
     }
 
     void Awake()
-    {  
+    {   // One game manager is kept across scene loads, so the last checkpoint survives a restart.
+        if (instance == null)
+        {
+            instance = this;
+            DontDestroyOnLoad(gameObject);
+        }
+        else
+        {
+            Destroy(gameObject);
+        }
     }
 
     public void GameOver ()
@@ -38,6 +47,7 @@ public class GameManager : MonoBehaviour
     void Restart()
     {
         // Reloads by name, so the active scene must have a unique name in the build.
+        gameHasEnded = false;
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 

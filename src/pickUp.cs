@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Pick-up sounds, found by the "as" tag.
+/// </summary>
+public class pickUp : MonoBehaviour
+{
+    public AudioSource pickUpSound;
+    public AudioSource healthSound;
+
+    public void play()
+    {
+        pickUpSound.Play();
+    }
+
+    public void play1()
+    {
+        healthSound.Play();
+    }
+}
