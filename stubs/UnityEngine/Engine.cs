@@ -33,12 +33,12 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             var live = Components().OfType<MonoBehaviour>().ToList();
-            foreach (var b in live.Where(b => !b.awoken))
+            foreach (var b in live.Where(b => !b.awoken && Live(b)))
             {
                 b.awoken = true;
                 Send(b, "Awake");
             }
-            foreach (var b in live.Where(b => !b.started && b && b.gameObject.activeInHierarchy))
+            foreach (var b in live.Where(b => !b.started && Live(b)))
             {
                 b.started = true;
                 Send(b, "Start");
@@ -96,10 +96,12 @@ namespace UnityEngine
                     Send(s, method, other);
         }
 
+        static bool Live(MonoBehaviour b) => b && b.gameObject.activeInHierarchy;
+
         internal static void Send(MonoBehaviour b, string method, params object[] args)
         {
             var m = b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m != null && b && b.gameObject.activeInHierarchy) m.Invoke(b, m.GetParameters().Length == 0 ? null : args);
+            if (m != null && Live(b)) m.Invoke(b, m.GetParameters().Length == 0 ? null : args);
         }
 
         internal static void Run(Object owner, IEnumerator routine, float at)

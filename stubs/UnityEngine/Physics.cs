@@ -29,7 +29,7 @@ namespace UnityEngine
             {
                 var to = c.transform.position - origin;
                 var along = Vector3.Dot(to, dir);
-                var miss = to.magnitude * to.magnitude - along * along;
+                var miss = Vector3.Dot(to, to) - along * along;
                 if (c.isTrigger || (layerMask & 1 << c.gameObject.layer) == 0 || to.magnitude < c.radius || along < 0f || miss > c.radius * c.radius)
                     continue;
                 var distance = along - (float)Math.Sqrt(c.radius * c.radius - miss);
