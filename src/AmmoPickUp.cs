@@ -16,14 +16,14 @@ public class AmmoPickUp : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Looked up on each trigger, so the named weapon must already be under the holder or Find
-        // fails.
-        parent = GameObject.FindWithTag("Parent").GetComponent<Transform>();
-        gun = parent.Find(weaponName).GetComponent<Gun>();//defines what weapon is current
-        pickUp = GameObject.FindWithTag("as").GetComponent<pickUp>();
         // Display copies, such as shop items, never get collected.
         if(other.tag=="Player" && display == false)//if player walks into it
-        {   pickUp.play(); //play sound
+        {   // Looked up on each pickup, so the named weapon must already be under the holder or Find
+            // fails.
+            parent = GameObject.FindWithTag("Parent").GetComponent<Transform>();
+            gun = parent.Find(weaponName).GetComponent<Gun>();//defines what weapon is current
+            pickUp = GameObject.FindWithTag("as").GetComponent<pickUp>();
+            pickUp.play(); //play sound
             if(shotgun == false)
             {
                 gun.ammo = gun.ammo + ammoAmount;

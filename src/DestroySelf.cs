@@ -15,9 +15,7 @@ public class DestroySelf : MonoBehaviour
     
     void OnTriggerEnter(Collider other)
     {
-        // && binds tighter than ||, so ground always destroys and only the player hit depends on
-        // destroyOnGround.
-        if(other.CompareTag("Ground") || other.tag == "Player" && destroyOnGround == true)
+        if(other.CompareTag("Ground") && destroyOnGround == true || other.tag == "Player")
         {
             Destroy(gameObject);
         }

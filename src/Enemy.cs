@@ -33,6 +33,7 @@ public class Enemy : MonoBehaviour
 
     public void TakeDamage (float amount)
     {
+        if(health <= 0f) return;//already dead: later hits before the deferred destroy are ignored
         health -= amount;
         if(health <= 0f)
         {   et.kills++;

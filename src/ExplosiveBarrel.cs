@@ -13,6 +13,7 @@ public class ExplosiveBarrel : MonoBehaviour
 
     public void BTakeDamage(float amount)
     {
+        if(health <= 0f) return;//already exploded: later hits before the deferred destroy are ignored
         health -= amount;
         if(health <= 0f)
         {

@@ -180,6 +180,9 @@ public class JobTests : World
         Ammo("Pistol", false, false);
         Ammo("Shotgun", true, false);
         var copy = Ammo("Pistol", false, true);
+        var unheld = Ammo("Rifle", false, false);
+        unheld.transform.position = new Vector3(0f, 0f, 5f);
+        Make("Enemy", "Enemy", 5f, 0.5f);
         var heal = Make("HealthPickUp", radius: 0.5f, trigger: true).AddComponent<HealthPickUp>();
         heal.player = player.GetComponent<PlayerTakeDamage>();
         Engine.Step(0.02f);
@@ -187,6 +190,7 @@ public class JobTests : World
         Assert.Equal(22, shotgun.ammo);
         Assert.Equal(12f, heal.player.health);
         Assert.True(copy);
+        Assert.True(unheld);
         var sounds = GameObject.FindWithTag("as").GetComponent<pickUp>();
         Assert.True(sounds.pickUpSound.isPlaying);
         Assert.True(sounds.healthSound.isPlaying);
@@ -249,15 +253,22 @@ public class JobTests : World
         enemy.scaleAmount = 2f;
         enemy.scoreAmount = 30f;
         enemy.animator = Make("ScoreUI").AddComponent<Animator>();
-        enemy.ps.AddComponent<DestroySelf>().destroyTimer = 1f;
+        var effect = enemy.ps.AddComponent<DestroySelf>();
+        effect.destroyTimer = 1f;
+        effect.destroyOnGround = false;
+        enemy.ps.AddComponent<Collider>().isTrigger = true;
+        Make("Ground", "Ground", 5f, 1f);
         Engine.Step(0.02f);
         enemy.TakeDamage(1f);
+        enemy.TakeDamage(1f); // a second pellet in the same frame
         Assert.True(enemy == null);
         Assert.Equal(1f, end.kills);
         Assert.Equal(2f, GameObject.FindWithTag("Effect").transform.localScale.x);
         Assert.Equal(50f, player.xp);
         Assert.Equal(30f, player.score);
         Assert.Equal("scoreIncreaseAnim", enemy.animator.state);
+        Engine.Step(0.02f);
+        Assert.Equal(1, Count("Effect"));
         Run(1.1f);
         Assert.Equal(0, Count("Effect"));
     }
@@ -274,6 +285,7 @@ public class JobTests : World
         barrel.boom = barrel.gameObject.AddComponent<AudioSource>();
         barrel.explosionEffect = Prefab("Explosion");
         Press("Fire1");
+        barrel.BTakeDamage(gun.damage); // a second hit in the same frame
         Assert.True(barrel == null);
         Assert.Equal(1, Count("Explosion"));
         Assert.True(near == null);
