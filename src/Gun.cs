@@ -95,7 +95,7 @@ public class Gun : MonoBehaviour
                 explosiveBarrel.BTakeDamage(damage);
             }
 
-            GameObject _impact = Instantiate(impact, hit.point, Quaternion.LookRotation(hit.normal));//makes bullet holes
+            Instantiate(impact, hit.point, Quaternion.LookRotation(hit.normal));//makes bullet holes
         }
         // Cooldown is firerate shots a second, e.g. 4 gives 0.25 seconds.
         nextTimeToFire = Time.time + 1f/firerate;
