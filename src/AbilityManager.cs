@@ -34,62 +34,62 @@ public class AbilityManager : MonoBehaviour
     private float pistolOldDamage;
     private float shotgunOldDamage;
     private float rifleOldDamage;
-    private float next = 0f;
-    private float next1 = 0f;
-    private float next2 = 0f;
-    private float nextTimer = 0f;
-    private float nextTimer1 = 0f;
-    private float nextTimer2 = 0f;
-    private bool startTimer = false;
-    private bool startTimer1 = false;
-    private bool startTimer2 = false;
+    private float nextDamageBoost = 0f;
+    private float nextGrenade = 0f;
+    private float nextFreeze = 0f;
+    private float damageBoostTimer = 0f;
+    private float grenadeTimer = 0f;
+    private float freezeTimer = 0f;
+    private bool damageBoostTimerRunning = false;
+    private bool grenadeTimerRunning = false;
+    private bool freezeTimerRunning = false;
 
     void Start()
     {   //sets tags to variables for weapons and enemies to be called later
         firePoint = GameObject.FindWithTag("firePoint").GetComponent<Transform>();
         parent = GameObject.FindWithTag("Parent").GetComponent<Transform>();
         // Timers start at full cooldown so the first countdown reads correctly.
-        nextTimer = damageBoostCooldown;
-        nextTimer1 = grenadeCooldown;
-        nextTimer2 = freezeCooldown;
+        damageBoostTimer = damageBoostCooldown;
+        grenadeTimer = grenadeCooldown;
+        freezeTimer = freezeCooldown;
     }
 
     void Update()
     {   //cooldown timers for abilities
         // Each countdown only drives the UI text; the real cooldown gate is the matching next
         // field compared to Time.time.
-        if(startTimer == true)
+        if(damageBoostTimerRunning == true)
         {
-        nextTimer -= Time.deltaTime;
-        text.text = nextTimer.ToString("0");
-        if(nextTimer <= 0)//cooldown finished
+        damageBoostTimer -= Time.deltaTime;
+        text.text = damageBoostTimer.ToString("0");
+        if(damageBoostTimer <= 0)//cooldown finished
         {
             text.text = "-";
-            startTimer = false;
+            damageBoostTimerRunning = false;
         }
         }
-       if(startTimer1 == true)
+       if(grenadeTimerRunning == true)
         {
-        nextTimer1 -= Time.deltaTime;
-        text1.text = nextTimer1.ToString("0");
-        if(nextTimer1 <= 0)
+        grenadeTimer -= Time.deltaTime;
+        text1.text = grenadeTimer.ToString("0");
+        if(grenadeTimer <= 0)
         {
             text1.text = "-";
-            startTimer1 = false;
+            grenadeTimerRunning = false;
         }
         }
-       if(startTimer2 == true)
+       if(freezeTimerRunning == true)
         {
-        nextTimer2 -= Time.deltaTime;
-        text2.text = nextTimer2.ToString("0");
-        if(nextTimer2 <= 0)
+        freezeTimer -= Time.deltaTime;
+        text2.text = freezeTimer.ToString("0");
+        if(freezeTimer <= 0)
         {
             text2.text = "-";
-            startTimer2 = false;
+            freezeTimerRunning = false;
         }
         }
             //ability
-        if (Input.GetKeyDown("e") && Time.time > next && hasDamageBoost == true)//if key pressed and damage boost is unlocked
+        if (Input.GetKeyDown("e") && Time.time > nextDamageBoost && hasDamageBoost == true)//if key pressed and damage boost is unlocked
         {
             // Find returns null for an unequipped weapon, so only weapons currently under the
             // holder are boosted.
@@ -104,9 +104,9 @@ public class AbilityManager : MonoBehaviour
                 StartCoroutine (pistolDamageBuff());
                     // Every equipped weapon resets the same cooldown, so one press boosts all of
                     // them at once.
-                    next = Time.time + damageBoostCooldown;
-                    nextTimer = damageBoostCooldown;
-                    startTimer = true;
+                    nextDamageBoost = Time.time + damageBoostCooldown;
+                    damageBoostTimer = damageBoostCooldown;
+                    damageBoostTimerRunning = true;
             }
             if(parent.Find("Shotgun") == true)// ^^
             {
@@ -114,9 +114,9 @@ public class AbilityManager : MonoBehaviour
                 shotgunOldDamage = shotgun.damage;
                 shotgun.damage = shotgunNewDamage;
                 StartCoroutine (shotgunDamageBuff());
-                    next = Time.time + damageBoostCooldown;
-                    nextTimer = damageBoostCooldown;
-                    startTimer = true;
+                    nextDamageBoost = Time.time + damageBoostCooldown;
+                    damageBoostTimer = damageBoostCooldown;
+                    damageBoostTimerRunning = true;
             }
             if(parent.Find("Rifle") == true)// ^^
             {
@@ -124,22 +124,22 @@ public class AbilityManager : MonoBehaviour
                 rifleOldDamage = rifle.damage;
                 rifle.damage = rifleNewDamage;
                 StartCoroutine (rifleDamageBuff());
-                next = Time.time + damageBoostCooldown;
-                nextTimer = damageBoostCooldown;
-                startTimer = true;
+                nextDamageBoost = Time.time + damageBoostCooldown;
+                damageBoostTimer = damageBoostCooldown;
+                damageBoostTimerRunning = true;
             }
         }
 
-        if (Input.GetKeyDown("q") && Time.time > next1 && hasGrenade == true)
+        if (Input.GetKeyDown("q") && Time.time > nextGrenade && hasGrenade == true)
             {
                 // Grenade spawns at the fire point facing the camera's direction.
                 Instantiate(grenade, firePoint.position, firePoint.rotation);
-                next1 = Time.time + grenadeCooldown;
-                nextTimer1 = grenadeCooldown;
-                startTimer1 = true;
+                nextGrenade = Time.time + grenadeCooldown;
+                grenadeTimer = grenadeCooldown;
+                grenadeTimerRunning = true;
             }
 
-        if (Input.GetKeyDown("f") && Time.time > next2 && hasFreeze == true)
+        if (Input.GetKeyDown("f") && Time.time > nextFreeze && hasFreeze == true)
             {
                 // Only enemies alive at the press are frozen; ones spawned later keep chasing.
                 enemies = GameObject.FindGameObjectsWithTag("Enemy");//find all enemies and save them in a variable
@@ -151,9 +151,9 @@ public class AbilityManager : MonoBehaviour
                     enemy.playerTransform = enemy.transform;//breaks link to player, freezing enemies
                     }
                 StartCoroutine (freeze());
-                next2 = Time.time + freezeCooldown;
-                nextTimer2 = freezeCooldown;
-                startTimer2 = true;
+                nextFreeze = Time.time + freezeCooldown;
+                freezeTimer = freezeCooldown;
+                freezeTimerRunning = true;
             }
     }
     IEnumerator pistolDamageBuff()//duration of the buff
