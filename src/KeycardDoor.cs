@@ -47,11 +47,11 @@ public class KeycardDoor : MonoBehaviour
             text.text = "Requires Keycard";
             // Each failed press schedules another clear, so the text vanishes two seconds after
             // the first one.
-            Invoke("a", 2f);
+            Invoke("clearText", 2f);
         }
     }
 
-    void a()
+    void clearText()
     {
         text.text = "";
     }
