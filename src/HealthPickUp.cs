@@ -15,7 +15,7 @@ public class HealthPickUp : MonoBehaviour
         pickUp = GameObject.FindWithTag("as").GetComponent<pickUp>();
         if(other.tag=="Player" && display == false)//if pick up is walked into - if it is a display, nothing happens
         {   
-            pickUp.play1();
+            pickUp.playHealth();
             // No cap is applied here, so health can go over its start value.
             player.health = player.health + healAmount;
             Destroy(gameObject);

@@ -13,7 +13,7 @@ public class pickUp : MonoBehaviour
         pickUpSound.Play();
     }
 
-    public void play1()
+    public void playHealth()
     {
         healthSound.Play();
     }
